@@ -125,6 +125,12 @@ namespace Sensor.Tests
 		public void CalAngleIsTheAngleBetweenTwoPoses()
 		{
 			Assert.Equal(90f, init.CalAngle(ap.MyEul2Quat(90, 0, 0), ap.MyEul2Quat(0, 0, 0)), 0.01f);
+
+			// A pose against itself, and against its negation (the same rotation), is 0, not NaN or 360.
+			Quaternion q = ap.MyEul2Quat(10, 20, 90);
+			Quaternion negated = new Quaternion { x = -q.x, y = -q.y, z = -q.z, w = -q.w };
+			Assert.Equal(0f, init.CalAngle(q, q), 0.1f);
+			Assert.Equal(0f, init.CalAngle(q, negated), 0.1f);
 		}
 	}
 
