@@ -16,10 +16,10 @@ namespace Sensor.Tests
 			}
 		}
 
-		private float[] Angles(float[] start, float[] live, Angle_Process.ActionType type, string order = "zyx")
+		private float[] Angles(float[] start, float[] live, Angle_Process.ActionType type)
 		{
-			return ap.AngleProcessDat(ap.MyEul2Quat(start[0], start[1], start[2], order),
-				ap.MyEul2Quat(live[0], live[1], live[2], "zyx"), type);
+			return ap.AngleProcessDat(ap.MyEul2Quat(start[0], start[1], start[2]),
+				ap.MyEul2Quat(live[0], live[1], live[2]), type);
 		}
 
 		[Fact]
