@@ -462,7 +462,8 @@ namespace Sensor
                 case ActionType.DraftSideLateral:
                 case ActionType.DraftSideRotation:
 				eulA = A[2];
-				eulB = A[2];
+				eulB = B[2];
+				DeltEul = AngleNormalized(eulA - eulB);
 				break;
                 default:
 				eulA = A[1];
@@ -514,21 +515,20 @@ namespace Sensor
 			{
                 case "zyx":
 				angle_z = Math.Atan2(2 * (w * x + y * z), 1 - 2 * (x * x + y * y));
-				// Asin returns NaN if rounding pushes its argument past ±1 on a quaternion that is
-				// not unit length.
-				angle_y = Math.Asin(2 * (w * y - z * x));
+				// Rounding can push the Asin argument past ±1 near the pole, so it is clamped.
+				angle_y = Math.Asin(Math.Max(-1, Math.Min(1, 2 * (w * y - z * x))));
 
 				angle_x = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (y * y + z * z));
 				break;
                 case "zxy":
-				angle_z = Math.Asin(2 * (w * x + z * y));
+				angle_z = Math.Asin(Math.Max(-1, Math.Min(1, 2 * (w * x + z * y))));
 				angle_y = Math.Atan2(2 * (w * y - x * z), 1 - 2 * (x * x + y * y));
 
 				angle_x = Math.Atan2(2 * (w * z - x * y), 1 - 2 * (x * x + z * z));
 				break;
                 default:
 				angle_z = Math.Atan2(2 * (w * x + y * z), 1 - 2 * (x * x + y * y));
-				angle_y = Math.Asin(2 * (w * y - z * x));
+				angle_y = Math.Asin(Math.Max(-1, Math.Min(1, 2 * (w * y - z * x))));
 
 				angle_x = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (y * y + z * z));
 				break;

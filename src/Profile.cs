@@ -102,9 +102,8 @@ namespace Sensor
 		//加载xml到Document
 		private void LoadXML(string file_path, string file_name)
 		{
-			// If the file is missing, the previous xml and root stay in place, so a later read can
-			// return values from an older file.
 			string full_path = file_path + file_name;
+			root = null;
             ValsatoDebugInDll.Manager.AddMessage("路径：" + full_path);
 			if (File.Exists(full_path))
 			{

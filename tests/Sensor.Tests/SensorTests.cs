@@ -58,6 +58,9 @@ namespace Sensor.Tests
 
 			Assert.Equal(160f, ap.TwoSensorAngleProcessDat(ap.MyEul2Quat(90, 30, 0), ap.MyEul2Quat(90, 10, 0), type), 0.01f);
 			Assert.Equal(40f, ap.TwoSensorAngleProcessDat(ap.MyEul2Quat(60, 30, 0), ap.MyEul2Quat(-60, 10, 0), type), 0.01f);
+
+			// Side types give the difference of the two last "zyx" angles.
+			Assert.Equal(20f, ap.TwoSensorAngleProcessDat(ap.MyEul2Quat(180, 0, 30), ap.MyEul2Quat(180, 0, 10), Angle_Process.ActionType.SideLateral), 0.01f);
 		}
 
 		[Fact]
@@ -71,6 +74,10 @@ namespace Sensor.Tests
 			Assert.NotEqual(ap.MyEul2Quat(20, -35, 50, "zyx"), ap.MyEul2Quat(20, -35, 50, "zxy"));
 			Assert.Equal(ap.MyEul2Quat(20, -35, 50, "zyx"), ap.MyEul2Quat(20, -35, 50, "xyz"));
 			AssertAngles(angles, ap.MyQuat2Eul(ap.MyEul2Quat(20, -35, 50, "zyx"), "xyz"));
+
+			// At the pole, rounding past unit length gives 90, not NaN.
+			Assert.Equal(90f, ap.MyQuat2Eul(new Quaternion { y = 0.707107f, w = 0.707107f })[1], 0.01f);
+			Assert.Equal(90f, ap.MyQuat2Eul(new Quaternion { x = 0.707107f, w = 0.707107f }, "zxy")[0], 0.01f);
 		}
 	}
 
