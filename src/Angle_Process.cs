@@ -546,29 +546,29 @@ namespace Sensor
 		{
 			Quaternion quat = new Quaternion();
 			double pitch = x * Math.PI / 180;
-			double raw = y * Math.PI / 180;
+			double yaw = y * Math.PI / 180;
 			double roll = z * Math.PI / 180;
 			double tw, tx, ty, tz;
 
 			switch(mytype.ToLower())
 			{
                 case "zyx":
-				tw = Math.Cos(pitch / 2) * Math.Cos(raw / 2) * Math.Cos(roll / 2) + Math.Sin(pitch / 2) * Math.Sin(raw / 2) * Math.Sin(roll / 2);
-				tx = Math.Sin(pitch / 2) * Math.Cos(raw / 2) * Math.Cos(roll / 2) - Math.Cos(pitch / 2) * Math.Sin(raw / 2) * Math.Sin(roll / 2);
-				ty = Math.Cos(pitch / 2) * Math.Sin(raw / 2) * Math.Cos(roll / 2) + Math.Sin(pitch / 2) * Math.Cos(raw / 2) * Math.Sin(roll / 2);
-				tz = Math.Cos(pitch / 2) * Math.Cos(raw / 2) * Math.Sin(roll / 2) - Math.Sin(pitch / 2) * Math.Sin(raw / 2) * Math.Cos(roll / 2);
+				tw = Math.Cos(pitch / 2) * Math.Cos(yaw / 2) * Math.Cos(roll / 2) + Math.Sin(pitch / 2) * Math.Sin(yaw / 2) * Math.Sin(roll / 2);
+				tx = Math.Sin(pitch / 2) * Math.Cos(yaw / 2) * Math.Cos(roll / 2) - Math.Cos(pitch / 2) * Math.Sin(yaw / 2) * Math.Sin(roll / 2);
+				ty = Math.Cos(pitch / 2) * Math.Sin(yaw / 2) * Math.Cos(roll / 2) + Math.Sin(pitch / 2) * Math.Cos(yaw / 2) * Math.Sin(roll / 2);
+				tz = Math.Cos(pitch / 2) * Math.Cos(yaw / 2) * Math.Sin(roll / 2) - Math.Sin(pitch / 2) * Math.Sin(yaw / 2) * Math.Cos(roll / 2);
 				break;
                 case "zxy":
-				tw = Math.Cos(pitch / 2) * Math.Cos(raw / 2) * Math.Cos(roll / 2) - Math.Sin(pitch / 2) * Math.Sin(raw / 2) * Math.Sin(roll / 2);
-				tx = Math.Sin(pitch / 2) * Math.Cos(raw / 2) * Math.Cos(roll / 2) - Math.Cos(pitch / 2) * Math.Sin(raw / 2) * Math.Sin(roll / 2);
-				ty = Math.Cos(pitch / 2) * Math.Sin(raw / 2) * Math.Cos(roll / 2) + Math.Sin(pitch / 2) * Math.Cos(raw / 2) * Math.Sin(roll / 2);
-				tz = Math.Cos(pitch / 2) * Math.Cos(raw / 2) * Math.Sin(roll / 2) + Math.Sin(pitch / 2) * Math.Sin(raw / 2) * Math.Cos(roll / 2);
+				tw = Math.Cos(pitch / 2) * Math.Cos(yaw / 2) * Math.Cos(roll / 2) - Math.Sin(pitch / 2) * Math.Sin(yaw / 2) * Math.Sin(roll / 2);
+				tx = Math.Sin(pitch / 2) * Math.Cos(yaw / 2) * Math.Cos(roll / 2) - Math.Cos(pitch / 2) * Math.Sin(yaw / 2) * Math.Sin(roll / 2);
+				ty = Math.Cos(pitch / 2) * Math.Sin(yaw / 2) * Math.Cos(roll / 2) + Math.Sin(pitch / 2) * Math.Cos(yaw / 2) * Math.Sin(roll / 2);
+				tz = Math.Cos(pitch / 2) * Math.Cos(yaw / 2) * Math.Sin(roll / 2) + Math.Sin(pitch / 2) * Math.Sin(yaw / 2) * Math.Cos(roll / 2);
 				break;
                 default:
-				tw = Math.Cos(pitch / 2) * Math.Cos(raw / 2) * Math.Cos(roll / 2) + Math.Sin(pitch / 2) * Math.Sin(raw / 2) * Math.Sin(roll / 2);
-				tx = Math.Sin(pitch / 2) * Math.Cos(raw / 2) * Math.Cos(roll / 2) - Math.Cos(pitch / 2) * Math.Sin(raw / 2) * Math.Sin(roll / 2);
-				ty = Math.Cos(pitch / 2) * Math.Sin(raw / 2) * Math.Cos(roll / 2) + Math.Sin(pitch / 2) * Math.Cos(raw / 2) * Math.Sin(roll / 2);
-				tz = Math.Cos(pitch / 2) * Math.Cos(raw / 2) * Math.Sin(roll / 2) - Math.Sin(pitch / 2) * Math.Sin(raw / 2) * Math.Cos(roll / 2);
+				tw = Math.Cos(pitch / 2) * Math.Cos(yaw / 2) * Math.Cos(roll / 2) + Math.Sin(pitch / 2) * Math.Sin(yaw / 2) * Math.Sin(roll / 2);
+				tx = Math.Sin(pitch / 2) * Math.Cos(yaw / 2) * Math.Cos(roll / 2) - Math.Cos(pitch / 2) * Math.Sin(yaw / 2) * Math.Sin(roll / 2);
+				ty = Math.Cos(pitch / 2) * Math.Sin(yaw / 2) * Math.Cos(roll / 2) + Math.Sin(pitch / 2) * Math.Cos(yaw / 2) * Math.Sin(roll / 2);
+				tz = Math.Cos(pitch / 2) * Math.Cos(yaw / 2) * Math.Sin(roll / 2) - Math.Sin(pitch / 2) * Math.Sin(yaw / 2) * Math.Cos(roll / 2);
 				break;
 			}
 	       

@@ -96,9 +96,9 @@ namespace Sensor
 		//计算当前四元数与初始四元数之间的角度差
 		public float CalAngle(Quaternion q1,Quaternion q2)
 		{
-			double DeltAngel = 2 * Math.Acos(Math.Min(Math.Abs(q1.x * q2.x + q1.y * q2.y + q1.z * q2.z + q1.w * q2.w), 1));
-			DeltAngel = 180 * DeltAngel / Math.PI;
-			return(float)DeltAngel;
+			double DeltAngle = 2 * Math.Acos(Math.Min(Math.Abs(q1.x * q2.x + q1.y * q2.y + q1.z * q2.z + q1.w * q2.w), 1));
+			DeltAngle = 180 * DeltAngle / Math.PI;
+			return(float)DeltAngle;
 		}
 
 

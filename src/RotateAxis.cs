@@ -176,61 +176,61 @@ namespace Sensor
                 return AxisDir.NONE;
             }
 
-            int positive = 0, negtive = 0;
+            int positive = 0, negative = 0;
             switch (m_axis)
             {
                 case Axis.X:
-                    positive = negtive = 0;
+                    positive = negative = 0;
                     foreach (float[] item in raw_data_list)
                     {
                         if (item[0] > 0)
                             positive++;
                         if (item[0] < 0)
-                            negtive++;
+                            negative++;
                     }
                     // A direction needs a majority of more than half of raw_list_size, that is 6
                     // or more. Otherwise the previous direction is kept.
-                    if (positive > negtive && positive > raw_list_size / 2)
+                    if (positive > negative && positive > raw_list_size / 2)
                     {
                         m_axis_dir = AxisDir.X_PLUS;
                     }
-                    else if (positive < negtive && negtive > raw_list_size / 2)
+                    else if (positive < negative && negative > raw_list_size / 2)
                     {
                         m_axis_dir = AxisDir.X_MINUS;
                     }
                     break;
                 case Axis.Y:
-                    positive = negtive = 0;
+                    positive = negative = 0;
                     foreach (float[] item in raw_data_list)
                     {
                         if (item[1] > 0)
                             positive++;
                         if (item[1] < 0)
-                            negtive++;
+                            negative++;
                     }
-                    if (positive > negtive && positive > raw_list_size / 2)
+                    if (positive > negative && positive > raw_list_size / 2)
                     {
                         m_axis_dir = AxisDir.Y_PLUS;
                     }
-                    else if (positive < negtive && negtive > raw_list_size / 2)
+                    else if (positive < negative && negative > raw_list_size / 2)
                     {
                         m_axis_dir = AxisDir.Y_MINUS;
                     }
                     break;
                 case Axis.Z:
-                    positive = negtive = 0;
+                    positive = negative = 0;
                     foreach (float[] item in raw_data_list)
                     {
                         if (item[2] > 0)
                             positive++;
                         if (item[2] < 0)
-                            negtive++;
+                            negative++;
                     }
-                    if (positive > negtive && positive > raw_list_size / 2)
+                    if (positive > negative && positive > raw_list_size / 2)
                     {
                         m_axis_dir = AxisDir.Z_PLUS;
                     }
-                    else if (positive < negtive && negtive > raw_list_size / 2)
+                    else if (positive < negative && negative > raw_list_size / 2)
                     {
                         m_axis_dir = AxisDir.Z_MINUS;
                     }
