@@ -27,7 +27,7 @@ namespace Sensor
 
 		public Quaternion InitStartProcess(Quaternion still_quat)
 		{
-			int reinitcount;
+			int max_index;
 
 			if(datacount == 0)
 			{
@@ -81,16 +81,16 @@ namespace Sensor
 				is_process_flag = false;
 			}
 
-			reinitcount = GetMaxAndIndex(data_fre_list);
+			max_index = GetMaxAndIndex(data_fre_list);
 
 			// On a tie, the earliest cluster wins.
-			return data_quat_init[reinitcount];
+			return data_quat_init[max_index];
 		}
 
 		public Quaternion GetMaxFre()
 		{
-			int reinitcount = GetMaxAndIndex(data_fre_list);
-			return data_quat_init[reinitcount];
+			int max_index = GetMaxAndIndex(data_fre_list);
+			return data_quat_init[max_index];
 		}
 
 		//计算当前四元数与初始四元数之间的角度差
