@@ -39,10 +39,10 @@ namespace Sensor
 		{
 			//Pitch Y轴，Roll X轴，Yaw Z轴
 			float[] euler = new float[3];
-			float[] eulint = new float[3];
-			float[] eulint1 = new float[3];
-			float[] eulrealt = new float[3];
-			float[] eulrealt1 = new float[3];
+			float[] eulint;
+			float[] eulint1;
+			float[] eulrealt;
+			float[] eulrealt1;
 			float Pitch = 0f;
 			float Roll = 0f;
 			float Yaw = 0f;
@@ -440,10 +440,10 @@ namespace Sensor
 		/*****************两个Sensor的数据进行处理*****************/
 		public float TwoSensorAngleProcessDat(Quaternion QuatDatA, Quaternion QuatDatB, ActionType typeA)
 		{
-			float[] A = new float[3];
-			float[] a = new float[3];
-			float[] B = new float[3];
-			float[] b = new float[3];
+			float[] A;
+			float[] a;
+			float[] B;
+			float[] b;
 			float eulA;
 			float eulB;
 			float DeltEul = 0f;
